@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CFX_Demo_RandomDir : MonoBehaviour
+{
+	public Vector3 min = new Vector3(0, 0, 0);
+	public Vector3 max = new Vector3(0, 360, 0);
+
+	/// <summary>
+	/// Each axis is drawn separately from its min to max range; the defaults only turn around Y.
+	/// </summary>
+	void Start() {
+		transform.eulerAngles = new Vector3(Random.Range(min.x, max.x), Random.Range(min.y, max.y), Random.Range(min.z, max.z));
+	}
+}
