@@ -91,9 +91,9 @@ public class Gluttony : MonoBehaviour
                 return;
             }
             SoundManager.instance.PlaySkillSound("Gluttony");
-            if (a.type == Enemy.Type.normal)
+            if (a.type == Enemy.EnemyType.physical)
             {
-                // Normal enemies heal the player by their remaining health, cast to int; others
+                // Physical enemies heal the player by their remaining health, cast to int; magical ones
                 // restore a third of missing mana, e.g. max 100 and cur 40 gives 20.
                 HpManager.instance.HpPlus((int)a.curHp);
             }

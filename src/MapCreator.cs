@@ -299,8 +299,8 @@ public class MapCreator : MonoBehaviour
                     bossRoomPref.transform.position = selected.transform.position + Vector3.left * 200f;
                     selected_.left = bossRoomScript;
                     bossRoomScript.right = selected_;
-                    selected_.portal.left = bossRoomScript.portal;
-                    bossRoomScript.portal.right = selected_.portal;
+                    selected_.portal.leftPortal = bossRoomScript.portal;
+                    bossRoomScript.portal.rightPortal = selected_.portal;
                     break;
                 case 1:
                     if (isExistRoom(selected_.transform.position + Vector3.right * 200f))
@@ -315,8 +315,8 @@ public class MapCreator : MonoBehaviour
                     bossRoomPref.transform.position = selected.transform.position + Vector3.right * 200f;
                     selected_.right = bossRoomScript;
                     bossRoomScript.left = selected_;
-                    selected_.portal.right = bossRoomScript.portal;
-                    bossRoomScript.portal.left = selected_.portal;
+                    selected_.portal.rightPortal = bossRoomScript.portal;
+                    bossRoomScript.portal.leftPortal = selected_.portal;
                     break;
                 case 2:
                     if (isExistRoom(selected_.transform.position + Vector3.up * 200f))
@@ -331,8 +331,8 @@ public class MapCreator : MonoBehaviour
                     bossRoomPref.transform.position = selected.transform.position + Vector3.up * 200f;
                     selected_.top = bossRoomScript;
                     bossRoomScript.bottom = selected_;
-                    selected_.portal.top = bossRoomScript.portal;
-                    bossRoomScript.portal.bottom = selected_.portal;
+                    selected_.portal.topPortal = bossRoomScript.portal;
+                    bossRoomScript.portal.bottomPortal = selected_.portal;
                     break;
                 case 3:
                     if (isExistRoom(selected_.transform.position + Vector3.down * 200f))
@@ -347,27 +347,27 @@ public class MapCreator : MonoBehaviour
                     bossRoomPref.transform.position = selected.transform.position + Vector3.down * 200f;
                     selected_.bottom = bossRoomScript;
                     bossRoomScript.top = selected_;
-                    selected_.portal.bottom = bossRoomScript.portal;
-                    bossRoomScript.portal.top = selected_.portal;
+                    selected_.portal.bottomPortal = bossRoomScript.portal;
+                    bossRoomScript.portal.topPortal = selected_.portal;
                     break;
             }
             // Mirrors the boss room's back link onto the neighbour's portal fields for whichever
             // side was just connected.
             if (bossRoomScript.left != null)
             {
-                bossRoomScript.left.portal.right = bossRoomScript.portal;
+                bossRoomScript.left.portal.rightPortal = bossRoomScript.portal;
             }
             if (bossRoomScript.right != null)
             {
-                bossRoomScript.right.portal.left = bossRoomScript.portal;
+                bossRoomScript.right.portal.leftPortal = bossRoomScript.portal;
             }
             if (bossRoomScript.bottom != null)
             {
-                bossRoomScript.bottom.portal.top = bossRoomScript.portal;
+                bossRoomScript.bottom.portal.topPortal = bossRoomScript.portal;
             }
             if (bossRoomScript.top != null)
             {
-                bossRoomScript.top.portal.bottom = bossRoomScript.portal;
+                bossRoomScript.top.portal.bottomPortal = bossRoomScript.portal;
             }
 
             //보스 아이콘 위치

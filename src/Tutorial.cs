@@ -24,7 +24,7 @@ public class Tutorial : MonoBehaviour
 	/// Steps to the next dialog; the last one stays shown and further clicks do nothing. The first
 	/// click shows index 1.
 	/// </summary>
-	void OnClick()
+	public void OnClick()
 	{
 		// Keeps dialogCnt + 1 inside the array; an array of zero or one entries never advances.
 		if (dialogCnt + 1 >= dialog.Length) return;
