@@ -1,0 +1,83 @@
+// Stand-in for Unity's UI components (Image, Text, Slider, ScrollRect) and UnityEvent, written from the game's and the scenes' calls.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> calls;
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            calls += call;
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            if (calls != null)
+            {
+                calls(arg0);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour
+    {
+        public float fillAmount = 1f;
+        public Color color = Color.white;
+    }
+
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    // Setting value clamps it and calls the listeners when it changed, as in Unity.
+    public class Slider : Behaviour
+    {
+        public float minValue;
+        public float maxValue = 1f;
+        public SliderEvent onValueChanged = new SliderEvent();
+        float current;
+
+        public float value
+        {
+            get { return current; }
+            set
+            {
+                float v = Math.Max(minValue, Math.Min(maxValue, value));
+                if (v != current)
+                {
+                    current = v;
+                    onValueChanged.Invoke(v);
+                }
+            }
+        }
+
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public float horizontalNormalizedPosition;
+        public float verticalNormalizedPosition;
+
+        public Vector2 normalizedPosition
+        {
+            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
+            set
+            {
+                horizontalNormalizedPosition = value.x;
+                verticalNormalizedPosition = value.y;
+            }
+        }
+    }
+}
