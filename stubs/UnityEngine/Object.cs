@@ -185,9 +185,17 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
+            string[] path = name.Split('/');
             foreach (GameObject go in Engine.All())
             {
-                if (go.name == name && go.activeInHierarchy)
+                Transform t = go.transform;
+                int i = path.Length - 1;
+                while (i >= 0 && t is not null && t.gameObject.name == path[i])
+                {
+                    t = t.parentT;
+                    i--;
+                }
+                if (i < 0 && go.activeInHierarchy)
                 {
                     return go;
                 }

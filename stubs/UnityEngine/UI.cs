@@ -29,8 +29,14 @@ namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public float fillAmount = 1f;
+        float fill = 1f;
         public Color color = Color.white;
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Math.Clamp(value, 0f, 1f); }
+        }
     }
 
     public class Text : Behaviour
