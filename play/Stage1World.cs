@@ -8,16 +8,13 @@ public static partial class Scenes
     {
         ObjectManager objects = Add<ObjectManager>(Obj("ObjectManager", null, 0, 0));
         objects.expPotion = Obj("ExpPotion", prefabs, 0, 0);
+        Body(objects.expPotion, 1f);
+        Box(objects.expPotion, 0.6f, 0.6f, false);
+        Box(Obj("Potion", objects.expPotion, 0, 0), 0.8f, 0.8f, true).gameObject.AddComponent<ExpPotion>();
         objects.hpPotion = Obj("HpPotion", prefabs, 0, 0);
-        foreach (GameObject potion in new[] { objects.expPotion, objects.hpPotion })
-        {
-            Body(potion, 1f);
-            Box(potion, 0.6f, 0.6f, false);
-            Add<SpriteRenderer>(potion);
-            Box(Obj("Potion", potion, 0, 0), 0.8f, 0.8f, true);
-        }
-        Add<ExpPotion>(objects.expPotion.transform.GetChild(0).gameObject);
-        Add<HpPotion>(objects.hpPotion.transform.GetChild(0).gameObject);
+        Body(objects.hpPotion, 1f);
+        Box(objects.hpPotion, 0.6f, 0.6f, false);
+        Box(Obj("Potion", objects.hpPotion, 0, 0), 0.8f, 0.8f, true).gameObject.AddComponent<HpPotion>();
 
         AI ai = NewEnemy<AI>("AI", prefabs);
         Box(Obj("AI_Col", ai.gameObject, 0, 0), 1.6f, 0.6f, true).gameObject.AddComponent<AI_Col>();

@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class Portal : MonoBehaviour
 {
-    Vector2 pos;
     public bool left;
     public bool right;
     public bool top;
@@ -24,9 +23,6 @@ public class Portal : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Position cached once at Start; other portals teleport the player to this cached value,
-        // so moving the portal later is not reflected.
-        pos = (Vector2)gameObject.transform.position;
         if (leftArrow != null)
         {
             leftArrow.SetActive(activeButtons);
@@ -88,7 +84,7 @@ public class Portal : MonoBehaviour
         }
         // Assumes the target portal is two levels below its Room object in the hierarchy.
         adjustCam(leftPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)leftPortal.pos;
+        Player.instance.transform.position = (Vector3)(Vector2)leftPortal.transform.position;
         OnClickTotem();
     }
     public void OnClickRightArrow()
@@ -106,7 +102,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(rightPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)rightPortal.pos;
+        Player.instance.transform.position = (Vector3)(Vector2)rightPortal.transform.position;
         OnClickTotem();
 
     }
@@ -125,7 +121,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(bottomPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)bottomPortal.pos;
+        Player.instance.transform.position = (Vector3)(Vector2)bottomPortal.transform.position;
         OnClickTotem();
 
     }
@@ -144,7 +140,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(topPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)topPortal.pos;
+        Player.instance.transform.position = (Vector3)(Vector2)topPortal.transform.position;
         OnClickTotem();
     }
     public void adjustCam(Room room)
