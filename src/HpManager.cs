@@ -43,7 +43,7 @@ public class HpManager : MonoBehaviour
         
         // Alpha is clamped to 1 before stepping so the flicker always starts from opaque.
         if(Player.instance.sprite.color.a > 1f) {
-            Player.instance.sprite.color -= new Color(0f, 0f, 0f, 1-Player.instance.sprite.color.a);
+            Player.instance.sprite.color -= new Color(0f, 0f, 0f, Player.instance.sprite.color.a - 1);
         }
         // Ten 0.05 s steps: five fade by 0.15, five restore, for a half-second blink.
         if (colorAlphaCnt < 5)
