@@ -278,6 +278,12 @@ public static partial class Scenes
 
         BuildSkills(prefabs, bars);
         BuildWorld(prefabs);
+
+        // Updated after the skill panel and the map, whose Escape frees the skills, so a pause
+        // keeps them blocked; the stat window after the pause, so it keeps the cursor shown.
+        GameObject menus = Obj("Menus", null, 0, 0);
+        pauseObj.transform.SetParent(menus.transform);
+        statWindow.transform.SetParent(menus.transform);
     }
 
     static SkillManageButton SlotButton(string name, GameObject panel, SkillManageButton.key key)

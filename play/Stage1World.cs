@@ -41,6 +41,7 @@ public static partial class Scenes
         c.item = skillPickups.ToArray();
 
         Room spawn = NewRoom("SpawnRoom", null, Room.type.spawn, 20f, 10f);
+        Spawner(spawn);
         GameObject flag = Img("Flag", spawn.gameObject).gameObject;
         flag.transform.localPosition = new Vector3(-10, -6.5f, 0);
         Add<ActiveObject>(flag).obj = statWindow;
@@ -49,6 +50,7 @@ public static partial class Scenes
         for (int i = 0; i < rooms.Length; i++)
         {
             Room room = NewRoom("EnemyRoom" + i, prefabs, Room.type.enemy, 20f, 10f);
+            Spawner(room);
             room.enemySpawner.chest = chest;
             room.enemySpawner.enemy = new[] { ai.gameObject, bubble.gameObject, poison.gameObject, rush.gameObject };
             room.enemySpawner.spawnPoint = new[] { new Vector3(-12, -6, 0), new Vector3(-5, -6, 0), new Vector3(5, -6, 0), new Vector3(12, -6, 0) };
@@ -92,6 +94,7 @@ public static partial class Scenes
         manager.nextScenePortal = Obj("NextStageDoor", bossRoom.gameObject, 22, -6.5f);
         Box(manager.nextScenePortal, 2f, 3f, true);
         Add<NextStageDoor>(manager.nextScenePortal);
+        Spawner(bossRoom);
 
         GameObject miniMap = Obj("MiniMap", null, 0, 0);
         MapCreator map = Add<MapCreator>(Obj("MapCreator", null, 0, 0));
@@ -127,14 +130,23 @@ public static partial class Scenes
         return enemy;
     }
 
+    // The room's spawner on a trigger of its own, added after the room's other parts, so that a
+    // boss room's manager hears the player first and the boss theme is the one left playing.
+    static void Spawner(Room room)
+    {
+        BoxCollider2D box = room.GetComponent<BoxCollider2D>();
+        GameObject g = Obj("Enemies", room.gameObject, 0, 0);
+        Box(g, box.size.x, box.size.y, true);
+        room.enemySpawner = Add<RoomEnemyManager>(g);
+        room.enemySpawner.room = room;
+    }
+
     static Room NewRoom(string name, GameObject parent, Room.type type, float half, float top)
     {
         GameObject g = Obj(name, parent, 0, 0);
         Room room = Add<Room>(g);
         room.myType = type;
         Box(g, half * 2, top * 2, true);
-        room.enemySpawner = Add<RoomEnemyManager>(g);
-        room.enemySpawner.room = room;
         Box(Obj("Enter", g, 0, 0), half * 2, top * 2, true).gameObject.AddComponent<enterCollision>().room = room;
         Box(Obj("Floor", g, 0, -9), half * 2, 2f, false).gameObject.tag = "Plane";
         Box(Obj("WallLeft", g, -half, 0), 1f, top * 2, false).gameObject.tag = "Wall";

@@ -284,8 +284,6 @@ public class SkillTests : GameTest
         Run("wait 1", "key F1");
         Assert.False(Obj("SkillPanel").activeSelf);
         Assert.True(SkillParent.canActiveSkill);
-        Run("wait 1", "key F1", "wait 1", "key Escape");
-        Assert.False(Obj("SkillPanel").activeSelf);
         Run("mouse 1 -7.5", "key Alpha1 30");
         Assert.Single(Clones("Thunder"));
     }

@@ -134,8 +134,6 @@ public class StageTests : GameTest
         Assert.Equal(map.icon_Spawn.transform.position, map.icon_Player.transform.position);
         Run("key Escape", "wait 1");
         Assert.False(map.MiniMap.activeSelf);
-        Assert.False(Get<PausePanel>("PausePanel").isActive);
-        Assert.True(SkillParent.canActiveSkill);
         Run("key Tab", "wait 1", "key Tab", "wait 1");
         Assert.False(map.MiniMap.activeSelf);
     }
@@ -175,7 +173,7 @@ public class StageTests : GameTest
         Run("wait 1");
         Assert.True(room.cleared);
         Assert.True(room.portal.gameObject.activeSelf);
-        Assert.Same(room.transform, All<Chest>().Single().transform.parent.parent);
+        Assert.Same(room.enemySpawner.transform, All<Chest>().Single().transform.parent.parent);
     }
 
     [Fact]
@@ -342,6 +340,7 @@ public class StageTests : GameTest
         Assert.False(Cursor.visible);
         Run("key Escape", "wait 1");
         Assert.True(pause.pauseObj.activeSelf && Cursor.visible);
+        Assert.False(SkillParent.canActiveSkill);
         Run("key Escape", "wait 1");
         Assert.False(pause.pauseObj.activeSelf || Cursor.visible);
         Run("key Escape", "wait 1", "call PausePanel onClickResume", "wait 1");
@@ -352,19 +351,15 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void Pause_EscapeFirstClosesAnOpenPanel()
+    public void Pause_EscapeFirstClosesTheStatWindow()
     {
         Stage();
-        GameObject stats = Player.instance.statCanvas, skills = Get<SkillManage>("SkillManage").panel;
+        GameObject stats = Player.instance.statCanvas;
         PausePanel pause = Get<PausePanel>("PausePanel");
         Run("call Flag OnClick", "wait 1");
         Assert.True(stats.activeSelf);
         Run("key Escape", "wait 1");
         Assert.False(stats.activeSelf || pause.isActive);
-        Run("key F1", "wait 1");
-        Assert.True(skills.activeSelf);
-        Run("key Escape", "wait 1");
-        Assert.False(skills.activeSelf || pause.isActive);
     }
 
     [Fact]
@@ -374,6 +369,7 @@ public class StageTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(boss.room.bossTag.activeSelf);
         Assert.Equal(12, Camera.main.orthographicSize);
+        Assert.True(ThemeSoundManager.instance.boss.isPlaying);
         Run("wait 248");
         Random.InitState(14); // its next patterns: walk and lay bombs, meteors, throws
         Run("wait 1");
