@@ -37,6 +37,7 @@ public class GetSkill : MonoBehaviour
     {
         if(Player.instance.GetComponent<T>() != null)
         {
+            Alert.instance.ShowMsg(Alert.AlertType.getSkillOverlap);
             return true;
         }
         return false;

@@ -134,13 +134,13 @@ public class Stage1Boss : BossParent
 
     void act()
     {
-        // Runs under every pattern: every 1.5 s a bomb drops at the player's x from height 10.
+        // Runs under every pattern: every 1.5 s a bomb drops at the player's x from 10 above the room.
         gridDropTimer += Time.deltaTime;
         if (gridDropCoolDown<=gridDropTimer)
         {
             gridDropTimer = 0;
             bombs[bombCnt].GetComponent<CannonBall>().activeCannonBall();
-            bombs[bombCnt].transform.position = new Vector3(Player.instance.transform.position.x, 10); //플레이어 x, 플랫폼 높이
+            bombs[bombCnt].transform.position = new Vector3(Player.instance.transform.position.x, myRoom.transform.position.y + 10); //플레이어 x, 플랫폼 높이
             bombCnt++;
             bombCnt %= bombNum;
         }

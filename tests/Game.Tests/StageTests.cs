@@ -381,7 +381,7 @@ public class StageTests : GameTest
         Run("wait 100");
         Assert.Equal(Stage1Boss.stat.moveAndBomb, boss.status);
         Assert.True(boss.transform.localPosition.x < -5);
-        Assert.Equal(3, All<CannonBall>().Count());
+        Assert.Equal(4, All<CannonBall>().Count()); // three laid on the walk, one dropped over the player
         Run("wait 20");
         Assert.Equal(90, Hp);
         Assert.Contains("sound: explosion", output);

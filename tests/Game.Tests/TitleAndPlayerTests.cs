@@ -266,6 +266,7 @@ public class TitleAndPlayerTests : GameTest
         Run("wait 5", "key E", "wait 1");
         Assert.True(again.activeSelf);
         Assert.Single(Player.instance.GetComponents<Attack_Thunder>());
+        Assert.True(Obj("AlertBox").activeSelf);
     }
 
     [Fact]
