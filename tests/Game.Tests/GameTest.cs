@@ -8,11 +8,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Base of every test: a fresh engine with the start's scenes, seeded Random and the output kept.
-// A run that prints an error fails unless the test expects it.
+// A run that prints an error fails.
 public abstract class GameTest : IDisposable
 {
     protected readonly List<string> output = new List<string>();
-    protected bool errorsExpected;
 
     protected GameTest()
     {
@@ -26,10 +25,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Host.Print = Console.WriteLine;
-        if (!errorsExpected)
-        {
-            Assert.DoesNotContain(output, l => l.StartsWith("error:"));
-        }
+        Assert.DoesNotContain(output, l => l.StartsWith("error:"));
     }
 
     protected void Run(params string[] lines)
