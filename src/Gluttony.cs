@@ -93,8 +93,8 @@ public class Gluttony : MonoBehaviour
             SoundManager.instance.PlaySkillSound("Gluttony");
             if (a.type == Enemy.EnemyType.physical)
             {
-                // Physical enemies heal the player by their remaining health, cast to int; magical ones
-                // restore a third of missing mana, e.g. max 100 and cur 40 gives 20.
+                // Physical enemies heal the player by their remaining health, cast to int; magical
+                // ones restore a third of missing mana, e.g. max 100 and cur 40 gives 20.
                 HpManager.instance.HpPlus((int)a.curHp);
             }
             else
