@@ -203,7 +203,7 @@ public static class Commands
     {
         foreach (GameObject g in Host.AllObjects())
         {
-            if (w.Length < 2 || g.name != w[1])
+            if (w.Length < 2 || !("/" + PathOf(g.transform)).EndsWith("/" + w[1]))
             {
                 continue;
             }
@@ -220,6 +220,12 @@ public static class Commands
             return;
         }
         Host.Print("? find: no object " + (w.Length > 1 ? w[1] : ""));
+    }
+
+    // NAME or a path such as 14/Canvas/Portal, as GameObject.Find takes.
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 
     static string Value(object v)
