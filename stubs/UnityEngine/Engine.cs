@@ -15,11 +15,10 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-        static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
+        internal static readonly List<Object> doomed = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool building;
         internal static string pendingScene;
-        internal static int frame;
 
         internal static List<GameObject> All()
         {
@@ -95,7 +94,7 @@ namespace UnityEngine
         // Awake on first activation, then OnEnable/OnDisable as the behaviour starts or stops running.
         internal static void SyncBehaviour(MonoBehaviour mb)
         {
-            if (building || mb.Dead)
+            if (building || mb.destroyed)
             {
                 return;
             }
@@ -144,66 +143,26 @@ namespace UnityEngine
 
         static void Step(Coroutine co)
         {
-            co.frame = frame;
             object y;
             try
             {
-                if (!co.routine.MoveNext())
-                {
-                    Finish(co);
-                    return;
-                }
+                co.done = !co.routine.MoveNext();
                 y = co.routine.Current;
             }
             catch (Exception e)
             {
                 Report(e);
-                Finish(co);
+                co.done = true;
                 return;
             }
-            if (y is IEnumerator nested && !co.done)
-            {
-                y = StartCoroutine(co.owner, nested);
-            }
-            co.wait = y;
-            if (y is WaitForSeconds w)
-            {
-                co.until = Time.timeD + w.seconds;
-            }
-            else if (y is WaitForSecondsRealtime r)
-            {
-                co.until = Time.realD + r.seconds;
-            }
+            co.real = y is WaitForSecondsRealtime;
+            co.until = y is WaitForSeconds w ? Time.timeD + w.seconds : y is WaitForSecondsRealtime r ? Time.realD + r.seconds : 0;
         }
 
-        // A coroutine waiting for this one goes on at once, as in Unity.
-        static void Finish(Coroutine co)
-        {
-            co.done = true;
-            foreach (Coroutine waiting in coroutines.ToArray())
-            {
-                if (waiting.wait == co && !waiting.done)
-                {
-                    Step(waiting);
-                }
-            }
-        }
-
+        // Anything else yielded (null) waits one frame.
         static bool Ready(Coroutine co)
         {
-            if (co.wait is WaitForSeconds)
-            {
-                return Time.timeD >= co.until - 1e-6;
-            }
-            if (co.wait is WaitForSecondsRealtime)
-            {
-                return Time.realD >= co.until - 1e-6;
-            }
-            if (co.wait is Coroutine c)
-            {
-                return c.done;
-            }
-            return !(co.wait is AsyncOperation op) || op.isDone;
+            return (co.real ? Time.realD : Time.timeD) >= co.until - 1e-6;
         }
 
         static List<MonoBehaviour> Running()
@@ -247,7 +206,7 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            frame++;
+            Coroutine[] waiting = coroutines.ToArray();
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.timeD += 0.02 * Time.timeScale;
             Time.realD += 0.02;
@@ -260,22 +219,19 @@ namespace UnityEngine
             }
             Starts();
             Phase("Update");
-            foreach (Coroutine co in coroutines.ToArray())
+            foreach (Coroutine co in waiting)
             {
-                if (!co.done && co.frame != frame && Ready(co))
+                if (!co.done && Ready(co))
                 {
                     Step(co);
                 }
             }
             coroutines.RemoveAll(co => co.done);
             Phase("LateUpdate");
-            foreach (KeyValuePair<Object, double> d in doomed.ToArray())
+            foreach (Object obj in doomed.ToArray())
             {
-                if (Time.timeD >= d.Value - 1e-6)
-                {
-                    doomed.Remove(d);
-                    Kill(d.Key, false);
-                }
+                doomed.Remove(obj);
+                Kill(obj, false);
             }
             foreach (AsyncOperation op in loads.ToArray())
             {
@@ -286,8 +242,6 @@ namespace UnityEngine
                 else if (op.allowSceneActivation)
                 {
                     loads.Remove(op);
-                    op.progress = 1f;
-                    op.isDone = true;
                     pendingScene = op.scene;
                 }
             }
@@ -305,14 +259,6 @@ namespace UnityEngine
             }
             Host.Print("error: Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings");
             return false;
-        }
-
-        internal static void Destroy(Object obj, float t)
-        {
-            if (obj is not null)
-            {
-                doomed.Add(new KeyValuePair<Object, double>(obj, Time.timeD + t));
-            }
         }
 
         static void Kill(Object obj, bool quiet)
@@ -442,8 +388,7 @@ namespace UnityEngine
         static void Copy(Component from, Component to, Dictionary<Object, Object> map)
         {
             bool script = from is MonoBehaviour;
-            Type stop = script ? typeof(MonoBehaviour) : from is Behaviour ? typeof(Behaviour) : typeof(Component);
-            for (Type t = from.GetType(); t != stop; t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(Declared))
                 {
@@ -454,9 +399,9 @@ namespace UnityEngine
                     }
                 }
             }
-            if (from is Behaviour b)
+            if (script)
             {
-                ((Behaviour)to).isEnabled = b.isEnabled;
+                ((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
             }
         }
 

@@ -21,7 +21,6 @@ namespace UnityStandIn
         public static void Reset()
         {
             Engine.Clear(true);
-            Engine.frame = 0;
             Time.timeScale = 1f;
             Time.deltaTime = 0.02f;
             Time.timeD = 0;

@@ -14,16 +14,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
 
         public static float deltaTime { get; internal set; } = 0.02f;
-
-        public static float unscaledDeltaTime
-        {
-            get { return 0.02f; }
-        }
-
-        public static float time
-        {
-            get { return (float)timeD; }
-        }
     }
 
     public enum KeyCode
@@ -32,10 +22,10 @@ namespace UnityEngine
         Tab = 9,
         Escape = 27,
         Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        Alpha1 = 49, Alpha2, Alpha3,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
         F1 = 282,
-        Mouse0 = 323, Mouse1, Mouse2
+        Mouse0 = 323, Mouse1
     }
 
     // Mouse buttons are held as KeyCode.Mouse0 + button, as in Unity.

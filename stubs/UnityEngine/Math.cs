@@ -385,13 +385,11 @@ namespace UnityEngine
 
         public static int Range(int minInclusive, int maxExclusive)
         {
-            if (minInclusive == maxExclusive)
+            if (maxExclusive <= minInclusive)
             {
                 return minInclusive;
             }
-            long span = Math.Abs((long)maxExclusive - minInclusive);
-            long step = (long)(Next() % (ulong)span);
-            return (int)(minInclusive < maxExclusive ? minInclusive + step : minInclusive - step);
+            return minInclusive + (int)(Next() % (uint)(maxExclusive - minInclusive));
         }
 
         public static float Range(float minInclusive, float maxInclusive)

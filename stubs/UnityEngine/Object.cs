@@ -7,22 +7,12 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        string objectName;
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
-
-        internal virtual bool Dead
-        {
-            get { return destroyed; }
-        }
+        public virtual string name { get; set; }
 
         static bool IsNull(Object o)
         {
-            return o is null || o.Dead;
+            return o is null || o.destroyed;
         }
 
         public static implicit operator bool(Object o)
@@ -59,12 +49,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.Destroy(obj, t);
+            if (obj is not null)
+            {
+                Engine.doomed.Add(obj);
+            }
         }
     }
 
@@ -131,7 +119,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (Array.Find(components.ToArray(), r.type.IsInstanceOfType) == null)
+                if (!components.Exists(r.type.IsInstanceOfType))
                 {
                     AddComponent(r.type);
                 }
@@ -168,19 +156,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t is not null; t = t.parentT)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
         }
 
         public static GameObject Find(string name)
@@ -227,18 +202,12 @@ namespace UnityEngine
         public string tag
         {
             get { return gameObject.tag; }
-            set { gameObject.tag = value; }
         }
 
         public override string name
         {
             get { return gameObject.name; }
             set { gameObject.name = value; }
-        }
-
-        internal override bool Dead
-        {
-            get { return destroyed || gameObject.destroyed; }
         }
 
         public T GetComponent<T>()
@@ -253,7 +222,15 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return gameObject.GetComponentInParent<T>();
+            for (Transform t = transform; t is not null; t = t.parentT)
+            {
+                T c = t.GetComponent<T>();
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return default(T);
         }
     }
 

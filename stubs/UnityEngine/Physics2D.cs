@@ -12,7 +12,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force)
         {
-            velocity = new Vector2(velocity.x + force.x * Time.deltaTime, velocity.y + force.y * Time.deltaTime);
+            velocity += force * Time.deltaTime;
         }
     }
 
@@ -60,17 +60,10 @@ namespace UnityEngine
     {
         internal Collision2D(Collider2D collider, Rigidbody2D rigidbody)
         {
-            this.collider = collider;
-            this.rigidbody = rigidbody;
+            gameObject = rigidbody != null ? rigidbody.gameObject : collider.gameObject;
         }
 
-        public Collider2D collider { get; }
-        public Rigidbody2D rigidbody { get; }
-
-        public GameObject gameObject
-        {
-            get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; }
-        }
+        public GameObject gameObject { get; }
 
         public Transform transform
         {
@@ -110,7 +103,7 @@ namespace UnityEngine
 
         static bool Alive(GameObject go)
         {
-            return go != null && !go.destroyed && go.activeInHierarchy;
+            return go != null && go.activeInHierarchy;
         }
 
         internal static Box BoxOf(Collider2D c)
@@ -259,8 +252,8 @@ namespace UnityEngine
                     }
                     else
                     {
-                        c = new Contact { A = cols[i], B = cols[j], BodyA = owners[i], BodyB = owners[j] };
-                        c.Trigger = cols[i].isTrigger || cols[j].isTrigger;
+                        c = new Contact { A = cols[i], B = cols[j], BodyA = owners[i], BodyB = owners[j],
+                            Trigger = cols[i].isTrigger || cols[j].isTrigger };
                     }
                     now.Add(c);
                 }

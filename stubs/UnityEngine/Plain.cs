@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main
         {
@@ -32,13 +31,6 @@ namespace UnityEngine
             float k = orthographicSize / 540f;
             return new Vector3(c.x + (position.x - 960f) * k, c.y + (position.y - 540f) * k, position.z + c.z);
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 c = transform.position;
-            float k = 540f / orthographicSize;
-            return new Vector3(960f + (position.x - c.x) * k, 540f + (position.y - c.y) * k, position.z - c.z);
-        }
     }
 
     public sealed class AudioClip : Object
@@ -55,7 +47,7 @@ namespace UnityEngine
         }
     }
 
-    // Plays for its clip's length of unscaled game time, or until Pause/Stop when looping.
+    // Plays for its clip's length of unscaled game time, or until Pause when looping.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -80,11 +72,6 @@ namespace UnityEngine
         }
 
         public void Pause()
-        {
-            playing = false;
-        }
-
-        public void Stop()
         {
             playing = false;
         }
@@ -123,11 +110,6 @@ namespace UnityEngine
         public bool IsAlive(bool withChildren = true)
         {
             return !stopped;
-        }
-
-        public void Play(bool withChildren = true)
-        {
-            stopped = false;
         }
 
         public void Stop(bool withChildren = true)

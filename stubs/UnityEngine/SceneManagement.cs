@@ -2,13 +2,11 @@
 
 namespace UnityEngine
 {
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string scene;
 
         public float progress { get; internal set; }
-
-        public bool isDone { get; internal set; }
 
         public bool allowSceneActivation { get; set; } = true;
     }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public enum Space
     {
-        World,
         Self
     }
 
@@ -90,11 +89,6 @@ namespace UnityEngine
 
         public void SetParent(Transform p)
         {
-            SetParent(p, true);
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
-        {
             if (ReferenceEquals(p, parentT) || gameObject.destroyed)
             {
                 return;
@@ -119,12 +113,9 @@ namespace UnityEngine
             {
                 p.children.Add(this);
             }
-            if (worldPositionStays)
-            {
-                position = pos;
-                rotation = rot;
-                localScale = p is null ? scale : Divide(scale, p.lossyScale);
-            }
+            position = pos;
+            rotation = rot;
+            localScale = p is null ? scale : Divide(scale, p.lossyScale);
             Engine.Sync(gameObject);
         }
 
@@ -135,20 +126,12 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
+            position += rotation * translation;
         }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
+            localRotation = localRotation * Quaternion.Euler(eulers);
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

@@ -17,10 +17,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            if (calls != null)
-            {
-                calls(arg0);
-            }
+            calls?.Invoke(arg0);
         }
     }
 }
@@ -47,8 +44,6 @@ namespace UnityEngine.UI
     // Setting value clamps it and calls the listeners when it changed, as in Unity.
     public class Slider : Behaviour
     {
-        public float minValue;
-        public float maxValue = 1f;
         public SliderEvent onValueChanged = new SliderEvent();
         float current;
 
@@ -57,7 +52,7 @@ namespace UnityEngine.UI
             get { return current; }
             set
             {
-                float v = Math.Max(minValue, Math.Min(maxValue, value));
+                float v = Math.Clamp(value, 0f, 1f);
                 if (v != current)
                 {
                     current = v;
@@ -74,16 +69,10 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public float horizontalNormalizedPosition;
-        public float verticalNormalizedPosition;
 
         public Vector2 normalizedPosition
         {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
-            }
+            set { horizontalNormalizedPosition = value.x; }
         }
     }
 }
