@@ -20,13 +20,13 @@ public class PausePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// The cursor follows the pause panel each frame, which overrides other scripts that set it.
+    /// The cursor follows the pause panel each frame, except that the open skill panel keeps it shown.
     /// </summary>
     void Update()
     {
         if(pauseObj.activeSelf) {
             Cursor.visible = true;
-        } else {
+        } else if(!skillDel.isActive) {
             Cursor.visible = false;
         }
         // Escape toggles pause only when the stat window, map and skill-delete panel are all

@@ -61,10 +61,10 @@ public class SkillExplanation : MonoBehaviour
                     text.text = "음파를 발사합니다. 각 음파에 맞은 적은 피해를 입습니다.\n데미지:"+Wave.damage +"\n스킬 위치:좌클릭";
                     break;
                 case "Needle":
-                    text.text = "플레이어를 중심으로 가시들을 발사합니다.\n데미지:"+Wave.damage+"\n스킬 위치:키패드1";
+                    text.text = "플레이어를 중심으로 가시들을 발사합니다.\n데미지:"+Needle.damage+"\n스킬 위치:키패드1";
                     break;
                 case "WarCry":
-                    text.text = "슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n데미지:"+WarCry.damage+"\n스킬 위치:키패드1";
+                    text.text = "슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n데미지:"+WarCry.damage+"\n스킬 위치:키패드2";
                     break;
                 case "Explosion":
                     text.text = "마법진 내에 존재하는 적들에게 시간이 지나 폭발 마법으로 데미지를 줍니다.\n데미지:"+Explosion_Player.damage+"\n스킬 위치:키패드1";

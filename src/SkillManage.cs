@@ -103,7 +103,7 @@ public class SkillManage : MonoBehaviour
             {
                 case "Needle":
                     key1_text.text = "플레이어를 중심으로 가시들을 발사합니다.\n" +
-                        "데미지:" + Wave.damage;
+                        "데미지:" + Needle.damage;
                     break;
                 case "Thunder":
                     key1_text.text = "커서 위치에 번개 기둥을 소환합니다.\n" +
@@ -132,6 +132,10 @@ public class SkillManage : MonoBehaviour
                     key2_text.text = "커서 위치에 낙하하는 메테오를 소환합니다.\n" +
                         "데미지:" + Meteor.damage;
                     break;
+                case "WarCry":
+                    key2_text.text = "슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n" +
+                        "데미지:" + WarCry.damage;
+                    break;
             }
         }
         else
@@ -143,9 +147,9 @@ public class SkillManage : MonoBehaviour
         {
             switch (key3.skillName)
             {
-                case "WarCry":
-                    key3_text.text = "슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n" +
-                        "데미지:" + WarCry.damage;
+                case "FireCircle":
+                    key3_text.text = "플레이어 주위에 두 개의 화염구를 만들어 냅니다.\n" +
+                        "데미지:" + FireCircle.damage;
                     break;
                 case "ManaRecover":
                     key3_text.text = "마나를 소비하여 일정 시간 동안 마나 회복률을 올려줍니다.";

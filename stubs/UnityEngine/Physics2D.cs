@@ -279,14 +279,16 @@ namespace UnityEngine
             SendTo(c.B, c.BodyB, c.Trigger ? (object)c.A : new Collision2D(c.A, c.BodyA), method);
         }
 
+        // Exit also reaches a side switched off while touching; a destroyed object gets nothing.
         static void SendTo(Collider2D self, Rigidbody2D body, object arg, string method)
         {
             GameObject go = self.gameObject;
-            if (Alive(go))
+            bool exit = method.EndsWith("Exit2D");
+            if (exit ? go != null : Alive(go))
             {
                 go.SendMessageAll(method, arg, true);
             }
-            if (body != null && !ReferenceEquals(body.gameObject, go) && Alive(body.gameObject))
+            if (body != null && !ReferenceEquals(body.gameObject, go) && (exit ? body.gameObject != null : Alive(body.gameObject)))
             {
                 body.gameObject.SendMessageAll(method, arg, true);
             }

@@ -234,9 +234,11 @@ public class SkillTests : GameTest
     public void J27_SkillPanel()
     {
         Begin("Thunder");
-        Run("key F1");
-        Assert.True(Obj("SkillPanel").activeSelf);
+        Place("WarCrySkill", 1.5f, -7.5f);
+        Run("wait 1", "key E", "key F1");
+        Assert.True(Obj("SkillPanel").activeSelf && Cursor.visible);
         Assert.Equal("커서 위치에 번개 기둥을 소환합니다.\n데미지:15", Get<Text>("Key1ButtonText").text);
+        Assert.Equal("슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n데미지:18", Get<Text>("Key2ButtonText").text);
         Assert.Equal("해당 키에 등록된 스킬이 없습니다!", Get<Text>("ClickButtonText").text);
         Run("mouse 1 -7.5", "key Alpha1 30");
         Assert.Empty(Clones("Thunder"));

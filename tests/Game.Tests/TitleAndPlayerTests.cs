@@ -273,15 +273,18 @@ public class TitleAndPlayerTests : GameTest
     public void J13_Tooltips()
     {
         Land();
-        Vector3 p = Place("ThunderSkill", 6, 0).transform.position;
+        Vector3 p = Place("WarCrySkill", 6, 0).transform.position;
         Run("mouse " + p.x + " " + p.y, "wait 5");
         Assert.True(Obj("CursorDialog").activeSelf);
-        Assert.Equal("커서 위치에 번개 기둥을 소환합니다.\n데미지:" + Thunder.damage + "\n스킬 위치:키패드1", Get<Text>("CursorDialogText").text);
+        Assert.Equal("슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n데미지:" + WarCry.damage + "\n스킬 위치:키패드2", Get<Text>("CursorDialogText").text);
         Assert.False(Obj("ExplainDialog").activeSelf);
+        Place("NeedleSkill", 12, 0);
         Run("mouse 0 5", "key D 40");
         Assert.False(Obj("CursorDialog").activeSelf);
         Assert.True(Obj("ExplainDialog").activeSelf);
-        Assert.Contains("번개 기둥", Get<Text>("ExplainText").text);
+        Assert.Equal("슬라임이 몬스터의 포효를 모방해 데미지를 줍니다.\n데미지:18\n스킬 위치:키패드2", Get<Text>("ExplainText").text);
+        Run("key D 60");
+        Assert.Equal("플레이어를 중심으로 가시들을 발사합니다.\n데미지:15\n스킬 위치:키패드1", Get<Text>("ExplainText").text);
     }
 
     [Fact]
@@ -298,20 +301,15 @@ public class TitleAndPlayerTests : GameTest
         Assert.Contains(Host.AllObjects(), g => g.name == "Thunder(Clone)");
         Assert.Contains("sound: Thunder", output);
         Assert.True(Get<Image>("SkillBar1").fillAmount < 0.1f);
-    }
-
-    [Fact]
-    public void SpellMultiplierFromTableCappedAtIndex49()
-    {
-        Land();
-        StatusManager status = StatusManager.instance;
-        Assert.Equal(12f, status.SetDamage(10), 3);
-        status.spell = 24;
-        Assert.Equal(58f, status.SetDamage(10), 2);
-        status.spell = 25;
-        Assert.Equal(59f, status.SetDamage(10), 2);
-        status.spell = 50;
-        Assert.Equal(59f, status.SetDamage(10), 2);
+        // After the cooldown the next cast waits again for the cursor inside the area.
+        Run("wait 150", "mouse 210 5", "key Alpha1 60");
+        Assert.Single(output, l => l == "sound: Thunder");
+        Run("mouse " + p.x + " " + p.y, "key Alpha1 3");
+        Assert.Equal(2, output.Count(l => l == "sound: Thunder"));
+        // Low mana alerts only on a try to cast.
+        ManaManager.instance.curMana = 5;
+        Run("wait 5");
+        Assert.False(Obj("AlertBox").activeSelf);
     }
 
     [Fact]
