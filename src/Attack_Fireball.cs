@@ -8,6 +8,7 @@ public class Attack_Fireball : SkillParent
     protected override void SetSkillPlace()
     {
         this.skillPlace = "LClick";
+        this.key = KeyCode.Mouse0;
     }
     protected override void SetCooltime()
     {

@@ -10,6 +10,7 @@ public class Attack_Wave : SkillParent
     protected override void SetSkillPlace()
     {
         skillPlace = "LClick";
+        key = KeyCode.Mouse0;
     }
     protected override void SetCooltime()
     {

@@ -79,14 +79,17 @@ public abstract class SkillParent : MonoBehaviour
         }
         if (SkillManage.instance.isActive == true)
             return;
+        // Mana is only checked here, before the skill is asked; the alert shows while its input is
+        // held. It is spent at the moment of casting.
+        if (ManaManager.instance.curMana < manaCost)
+        {
+            if (Input.GetKey(key))
+                Alert.instance.ShowMsg(Alert.AlertType.useSkill_LowMana);
+            return;
+        }
         if (timer <= 0 && this.Trigger())
         {
-            // Mana is only checked while the key is held; it is spent at the moment of casting.
-            if (ManaManager.instance.curMana < manaCost)
-            {
-                Alert.instance.ShowMsg(Alert.AlertType.useSkill_LowMana);
-                return;
-            }
+            
             skillArea.SetActive(true);
             if (activeSkill == false)
             {

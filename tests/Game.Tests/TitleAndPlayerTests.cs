@@ -393,14 +393,16 @@ public class TitleAndPlayerTests : GameTest
     public void LowManaAlertsAndCastsNothing()
     {
         Land();
-        Equip("ThunderSkill");
-        ManaManager.instance.curMana = 5;
+        Equip("BuffSkill");
+        Player.instance.curHp = 45;
+        ManaManager.instance.curMana = 20;
         Vector3 p = Player.instance.transform.position;
-        Run("mouse " + p.x + " " + p.y, "key Alpha1 40");
+        Run("mouse " + p.x + " " + p.y, "key Alpha3 5");
         Assert.Equal("마나가 부족합니다!", Get<Text>("AlertText").text);
         Assert.True(Obj("AlertBox").activeSelf);
-        Assert.Equal(7.8f, Mana, 2);
-        Assert.DoesNotContain(Host.AllObjects(), g => g.name == "Thunder(Clone)");
+        Assert.Equal(45, Player.instance.curHp);
+        Assert.Equal(20.35f, Mana, 2);
+        Assert.DoesNotContain(Host.AllObjects(), g => g.name == "Buff(Clone)");
     }
 
     [Fact]
