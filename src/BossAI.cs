@@ -39,9 +39,8 @@ public class BossAI : MonoBehaviour
     {
         timer = 0;
         throwedCnt = 0;
-        // Truncation maps 1 to just under 4 onto 1, 2 or 3; throwIceArrow comes up only if the
-        // inclusive max 4 is returned.
-        nowAct = (action)(int)Random.Range(1f, 4f);
+        // The int overload excludes 5, so each of the four actions can come up.
+        nowAct = (action)Random.Range(1, 5);
     }
 
     void Act()
@@ -64,7 +63,8 @@ public class BossAI : MonoBehaviour
     }
     void throwThunder()
     {
-        // Each action ends once throwedCnt reaches thunderNum, then a new one is drawn.
+        // Each action ends once throwedCnt reaches its count (Rush has none and uses thunderNum),
+        // then a new one is drawn.
         if (throwedCnt == thunderNum)
         {
             switchAct();
@@ -83,7 +83,7 @@ public class BossAI : MonoBehaviour
 
     void throwFireball()
     {
-        if (throwedCnt == thunderNum)
+        if (throwedCnt == fireBallNum)
         {
             switchAct();
             return;
@@ -93,7 +93,7 @@ public class BossAI : MonoBehaviour
     }
     void throwIceArrow()
     {
-        if (throwedCnt == thunderNum)
+        if (throwedCnt == iceArrowNum)
         {
             switchAct();
             return;

@@ -34,7 +34,7 @@ public class Chest : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        if (collision.tag == "Player" && Input.GetKeyDown(KeyCode.E) && exist)
+        if (collision.tag == "Player" && Input.GetKey(KeyCode.E) && exist)
         {
             SoundManager.instance.PlayObjSound("Chest");
             // item must be non-empty and each item prefab needs a Rigidbody2D for the launch

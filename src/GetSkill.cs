@@ -20,13 +20,12 @@ public class GetSkill : MonoBehaviour
         // a case label.
         skillName = obj.name;
     }
-    private void OnCollisionEnter2D(Collision2D collision)
+    private void OnCollisionStay2D(Collision2D collision)
     {
-        // GetKeyDown is true for only one frame, so this pickup fires only if E is pressed on the
-        // frame of first contact.
-        if(collision.transform.GetComponent<Player>() != null && active && Input.GetKeyDown(KeyCode.E))
+        // Checked on every step of contact, so E works while standing at the pickup; a refused
+        // pickup stays.
+        if(collision.transform.GetComponent<Player>() != null && active && Input.GetKeyDown(KeyCode.E) && Get_Skill())
         {
-            Get_Skill();
             active = false;
             // Disabled rather than destroyed so other code holding this component can still check
             // it.
@@ -54,9 +53,6 @@ public class GetSkill : MonoBehaviour
         }
 
         SkillParent skill = null;
-        // The skill object is activated before any check, so it stays active even when the pickup
-        // is refused.
-        obj.SetActive(true);                        // 스킬을 추가할떄 오브젝트도 캐릭터 밑에 붙이고 활성화 시킴
         switch (skillName)                          // 이름으로 스킬 구분
         {
             case "FireCircle":
@@ -174,6 +170,8 @@ public class GetSkill : MonoBehaviour
             Destroy(skill);
             return false;
         }
+        // The skill object is activated only once every check passed, so a refusal leaves it off.
+        obj.SetActive(true);                        // 스킬을 추가할떄 오브젝트도 캐릭터 밑에 붙이고 활성화 시킴
         SoundManager.instance.PlayObjSound("getItem");
         SetSkillBar(skill);                     // 하단에 스킬 도구바 생성 함수
         // Registered last so CheckOverlapSkill above does not match the skill against itself.

@@ -35,9 +35,7 @@ public class Gluttony : MonoBehaviour
             ready = false;
             attacked = false;
             isPlaying = true;
-            // Set on the copy returned by localScale does not write back to the transform, so this
-            // line leaves the scale unchanged.
-            transform.localScale.Set(transform.localScale.x * 4, transform.localScale.y * 4, transform.localScale.z);
+            transform.localScale = new Vector3(transform.localScale.x * 4, transform.localScale.y * 4, transform.localScale.z);
             ani.Rebind();
             ani.SetTrigger("gluttony");
         }
@@ -49,7 +47,7 @@ public class Gluttony : MonoBehaviour
             {
                 playTimer = 0;
                 isPlaying = false;
-                transform.localScale.Set(transform.localScale.x / 4, transform.localScale.y / 4, transform.localScale.z);
+                transform.localScale = new Vector3(transform.localScale.x / 4, transform.localScale.y / 4, transform.localScale.z);
                 HpManager.instance.stat = HpManager.status.idle;
                 
             }

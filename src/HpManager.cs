@@ -78,9 +78,14 @@ public class HpManager : MonoBehaviour
     /// </summary>
     public IEnumerator beInvincible()
     {
+        status before = stat;
         stat = status.invincible;
         yield return new WaitForSecondsRealtime(0.5f);
-        stat = status.idle;
+        // Gives back the status the hit found, unless another was set meanwhile (lava's fire).
+        if (stat == status.invincible)
+        {
+            stat = before;
+        }
         yield return null;
     }
     private void Awake()

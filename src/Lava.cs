@@ -28,7 +28,7 @@ public class Lava : MonoBehaviour
         }
         if(HpManager.instance.colorTrans != null)
         {
-            StopCoroutine(HpManager.instance.colorTrans);
+            HpManager.instance.StopCoroutine(HpManager.instance.colorTrans);
         }
         Debug.Log("HOT!");
         HpManager.instance.stat = HpManager.status.fire;

@@ -107,13 +107,14 @@ public class MapCreator : MonoBehaviour
         cnt = roomNumber;
         Create_Stage(spawnRoom);
         PlusLinkRoom();
+        // From here on roomNumber is the count generation reached, which dead ends can keep below
+        // 15.
+        roomNumber = createdRooms.Count;
         enemy_Icons = new GameObject[roomNumber];
         clear_Icons = new GameObject[roomNumber];
         GameObject iconBox = GameObject.Find("Icons");
         createdRooms.Add(spawnRoom);
 
-        // Assumes Create_Stage filled all roomNumber slots; if generation stopped early,
-        // createdRooms[i] runs past the generated rooms.
         for (int i = 0; i < roomNumber; i++)
         {
             // icon 생성
@@ -236,9 +237,10 @@ public class MapCreator : MonoBehaviour
 
     IEnumerator spawnBossRoom()
     {
-        // Only indices 0..9 are drawn: the float overload gives values in [0, 10], and the cast
-        // truncates, so index 10 comes up only on an exact 10.0.
-        GameObject selected = createdRooms[(int)Random.Range(0f, 10f)].gameObject;
+        // Only indices 0..9 are drawn, or fewer when fewer rooms were generated: the float overload
+        // gives values in [0, max], and the cast truncates, so index max comes up only on an exact
+        // max.
+        GameObject selected = createdRooms[(int)Random.Range(0f, Mathf.Min(10f, roomNumber - 1))].gameObject;
         Room selected_ = selected.GetComponent<Room>();
         GameObject bossRoomPref = Instantiate(bossRoom);
         // Parked far off-grid so isExistRoom checks against generated rooms are not matched by the
@@ -255,17 +257,16 @@ public class MapCreator : MonoBehaviour
         // 그 방이 이미 꽉 막힌 방(door의 left, right, up, down이 모두 연결됨)인가
         while (true)
         {
-            selected = createdRooms[(int)Random.Range(0f, 10f)].gameObject;
+            selected = createdRooms[(int)Random.Range(0f, Mathf.Min(10f, roomNumber - 1))].gameObject;
             selected_ = selected.GetComponent<Room>();
             while (isLinkedAllPath(selected_))
             {
-                selected = createdRooms[(int)Random.Range(0f, 10f)].gameObject;
+                selected = createdRooms[(int)Random.Range(0f, Mathf.Min(10f, roomNumber - 1))].gameObject;
                 selected_ = selected.GetComponent<Room>();
             }
             yield return new WaitForSecondsRealtime(0.1f);
-            // The cast truncates, so this almost always yields 0..2 and direction 3 (down) is
-            // reached mainly through the single-remaining-direction rule.
-            int random = (int)Random.Range(0f, 3f);
+            // The int overload excludes 4, so each of the four directions can come up.
+            int random = Random.Range(0, 4);
 
 
             k = 0;
@@ -550,9 +551,7 @@ public class MapCreator : MonoBehaviour
     /// </summary>
     void PlusLinkRoom()
     {
-        // Iterates over rooms.Length (prefab count), not createdRooms.Count, so only the first
-        // that many generated rooms are considered.
-        for (int i = 0; i < rooms.Length; i++)
+        for (int i = 0; i < createdRooms.Count; i++)
         {
             if (GetTrueFalse(30))
             {

@@ -32,10 +32,10 @@ public class PoisonEnemy : Enemy
         }
         else
         {
-            dirX = Random.Range(0, 1) % 2 == 0 ? 1 : -1;            
+            dirX = Random.Range(0, 2) % 2 == 0 ? 1 : -1;            
         }
         rb2d.velocity = new Vector3(dirX * speed, rb2d.velocity.y);
-        transform.localScale.Set(transform.localScale.x * (rb2d.velocity.x / Mathf.Abs(rb2d.velocity.x)), transform.localScale.y, transform.localScale.z);
+        transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x) * (rb2d.velocity.x / Mathf.Abs(rb2d.velocity.x)), transform.localScale.y, transform.localScale.z);
     }
 
     protected override void setSpeed()

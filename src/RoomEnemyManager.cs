@@ -124,7 +124,7 @@ public class RoomEnemyManager : MonoBehaviour
             else
             {
                 // With an empty spawnPoint array this modulo divides by zero.
-                enemys[i].transform.localPosition = spawnPoint[pointer % spawnPoint.Length];
+                enemys[i].transform.localPosition = spawnPoint[pointer++ % spawnPoint.Length];
             }
 
             // Stores the final world position, taken after whichever placement branch ran.

@@ -112,7 +112,7 @@ public class RushEnemy : Enemy
             else
                 dirX = -1;
             rb2d.velocity = new Vector3(dirX * speed, rb2d.velocity.y);
-            transform.localScale.Set(transform.localScale.x * (rb2d.velocity.x / Mathf.Abs(rb2d.velocity.x)), transform.localScale.y, transform.localScale.z);
+            transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x) * (rb2d.velocity.x / Mathf.Abs(rb2d.velocity.x)), transform.localScale.y, transform.localScale.z);
         }
     }
     protected override void setSpeed()

@@ -38,6 +38,11 @@ public class StartButton : MonoBehaviour
 
     public void OnClick()
     {
+        // A second load would wait forever behind the first, which is held until activated.
+        if (loading)
+        {
+            return;
+        }
         click.Play();
         op = SceneManager.LoadSceneAsync("Stage1");
         // The load runs now, but the switch waits so the bar can fill and the click can be heard.

@@ -96,6 +96,7 @@ public class ThemeSoundManager : MonoBehaviour
         boss.Pause();
         enemy.Pause();
         spawn.Pause();
+        s = sound.none;
     }
     //전체 볼륨조정
     public void adjustVolume(float val) {

@@ -233,7 +233,8 @@ namespace UnityEngine
                 doomed.Remove(obj);
                 Kill(obj, false);
             }
-            foreach (AsyncOperation op in loads.ToArray())
+            // Loads run one at a time: one held back by allowSceneActivation holds up those after it.
+            foreach (AsyncOperation op in loads.GetRange(0, Math.Min(1, loads.Count)))
             {
                 if (op.progress < 0.9f)
                 {

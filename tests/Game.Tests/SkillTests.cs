@@ -222,7 +222,9 @@ public class SkillTests : GameTest
         right.curHp = left.curHp = 7.5f;
         Run("key Q", "wait 8");
         Assert.Equal(HpManager.status.invincible, HpManager.instance.stat);
+        Assert.Equal(4f, Player.instance.transform.localScale.y);
         Run("wait 10");
+        Assert.Equal(1f, Player.instance.transform.localScale.y);
         Assert.Equal(12f, right.curHp + left.curHp);
         Assert.Equal(HpManager.status.idle, HpManager.instance.stat);
         Assert.Equal(0.38f / 3f, Get<Image>("GluttonyBar").fillAmount, 3);

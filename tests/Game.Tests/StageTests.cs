@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 // The stage (J28-J41): map, portals, rooms, chest, enemies, sound, pause and the boss, on Stage1's
-// seeded map (seed 1: the boss room joins room 12, the one above the spawn room).
+// seeded map (seed 1; seed 3 where the boss room must join a neighbour of the spawn room).
 public class StageTests : GameTest
 {
     static readonly string[] sides = { "Left", "Right", "Top", "Bottom" };
@@ -63,6 +63,7 @@ public class StageTests : GameTest
     // From the spawn room into the room joined to the boss room, clears it, then through its totem.
     Stage1Boss EnterBossRoom()
     {
+        Random.InitState(3); // the boss room joins room 11, a neighbour of the spawn room, from below
         Stage();
         Room gate = Links(Boss).First(n => n != null);
         Go(Spawn, gate);
@@ -116,6 +117,18 @@ public class StageTests : GameTest
     }
 
     [Fact]
+    public void Map_DeadEndsLeaveFewerRooms_AndTheStageStillBuilds()
+    {
+        Random.InitState(1308); // generation stops after five rooms
+        Stage();
+        Assert.Equal(5, All<Room>().Count(r => r.myType == Room.type.enemy));
+        Assert.Single(Links(Boss), n => n != null && n.myType == Room.type.enemy);
+        Run("key Tab", "wait 1");
+        Assert.Equal(5, Get<MapCreator>("MapCreator").enemy_Icons.Count(i => i.activeSelf));
+        Assert.Null(Spawn.icon_Enemy);
+    }
+
+    [Fact]
     public void J29_Minimap()
     {
         Stage();
@@ -141,6 +154,7 @@ public class StageTests : GameTest
     [Fact]
     public void J30_Portals()
     {
+        Random.InitState(3);
         Stage();
         Room boss = Boss;
         Room gate = Links(boss).First(n => n != null);
@@ -288,6 +302,15 @@ public class StageTests : GameTest
         Assert.Equal(-4, poison.transform.position.x, 1);
         Run("wait 80");
         Assert.Equal(95, Hp);
+        poison.isTracing = true; // tracing, it picks a side at random each frame and faces it
+        HashSet<int> sides = new HashSet<int>();
+        for (int i = 0; i < 10; i++)
+        {
+            Run("wait 1");
+            sides.Add(poison.dirX);
+            Assert.Equal(poison.dirX, Math.Sign(poison.transform.localScale.x));
+        }
+        Assert.Equal(2, sides.Count);
     }
 
     [Fact]
@@ -325,6 +348,9 @@ public class StageTests : GameTest
         Go(Spawn.right, Spawn);
         Assert.True(theme.spawn.isPlaying);
         Assert.False(theme.enemy.isPlaying);
+        theme.PauseAll();
+        theme.PlaySpawnRoomSound();
+        Assert.True(theme.spawn.isPlaying);
         Run("key Escape", "wait 1", "set ThemeSlider 0.3", "set EffectSlider 0.25");
         Assert.All(new[] { theme.spawn, theme.enemy, theme.boss }, s => Assert.Equal(0.3f, s.volume));
         Assert.Equal("BGM:30", Get<Text>("ThemeText").text);

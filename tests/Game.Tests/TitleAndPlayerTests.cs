@@ -36,7 +36,7 @@ public class TitleAndPlayerTests : GameTest
         Open("StartScene");
         Image bar = Get<Image>("LoadingBar");
         Assert.Equal(0f, bar.color.a);
-        Run("call StartButton OnClick", "wait 5");
+        Run("call StartButton OnClick", "call StartButton OnClick", "wait 5");
         Assert.Contains("sound: click", output);
         Assert.Equal(1f, bar.color.a);
         Assert.Equal(0.9f, bar.fillAmount, 3);
@@ -214,6 +214,22 @@ public class TitleAndPlayerTests : GameTest
     }
 
     [Fact]
+    public void LavaInTheHitWindowBurnsOn_AndHoldsTheBlinkTillItsTick()
+    {
+        Land();
+        Player player = Player.instance;
+        Run("call HpManager GetDamage 10", "wait 3");
+        float a = player.sprite.color.a;
+        Place("Lava", 0, 0);
+        Run("wait 30");
+        Assert.Equal(HpManager.status.fire, HpManager.instance.stat);
+        Assert.Equal(a, player.sprite.color.a, 3);
+        Run("wait 40");
+        Assert.Equal(85, player.curHp);
+        Assert.Equal(1f, player.sprite.color.a, 3);
+    }
+
+    [Fact]
     public void J10_Mana()
     {
         Land();
@@ -262,7 +278,7 @@ public class TitleAndPlayerTests : GameTest
         Assert.Same(Player.instance.GetComponent<Attack_Thunder>(), Get<Skill_CoolDown>("SkillBar1").skill);
         Assert.Equal("ThunderIcon(Clone)", Get<SkillManageButton>("Key1Button").img.name);
         Assert.DoesNotContain(Host.AllObjects(), g => g.name == "ThunderSkill(Clone)");
-        GameObject again = Place("ThunderSkill", 1.5f, 0);
+        GameObject again = Place("ThunderSkill", 0.5f, 0); // touching the player, so its own contact hears E too
         Run("wait 5", "key E", "wait 1");
         Assert.True(again.activeSelf);
         Assert.Single(Player.instance.GetComponents<Attack_Thunder>());
