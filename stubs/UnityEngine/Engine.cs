@@ -234,15 +234,16 @@ namespace UnityEngine
                 Kill(obj, false);
             }
             // Loads run one at a time: one held back by allowSceneActivation holds up those after it.
-            foreach (AsyncOperation op in loads.GetRange(0, Math.Min(1, loads.Count)))
+            if (loads.Count > 0)
             {
+                AsyncOperation op = loads[0];
                 if (op.progress < 0.9f)
                 {
                     op.progress = Math.Min(0.9f, op.progress + 0.3f);
                 }
                 else if (op.allowSceneActivation)
                 {
-                    loads.Remove(op);
+                    loads.RemoveAt(0);
                     pendingScene = op.scene;
                 }
             }
