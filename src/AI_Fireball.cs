@@ -23,7 +23,7 @@ public class AI_Fireball : MonoBehaviour
             // tracing, at most once per second.
             if (Player.instance.transform.localScale.x * transform.localScale.x < 0 && ai.tracing)
             {
-                GameObject tmp = Instantiate(fireball) as GameObject;
+                GameObject tmp = Instantiate(fireball);
                 tmp.transform.position = this.transform.position;
             }
         }

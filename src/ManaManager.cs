@@ -36,7 +36,7 @@ public class ManaManager : MonoBehaviour
 
     public void AdjustManaBar()
     {
-        inside.fillAmount = curMana / (float)maxMana;
+        inside.fillAmount = curMana / maxMana;
         text.text = (int)curMana + " / " + (int)maxMana;
     }
 

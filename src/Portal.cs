@@ -84,7 +84,7 @@ public class Portal : MonoBehaviour
         }
         // Assumes the target portal is two levels below its Room object in the hierarchy.
         adjustCam(leftPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)(Vector2)leftPortal.transform.position;
+        Player.instance.transform.position = (Vector2)leftPortal.transform.position;
         OnClickTotem();
     }
     public void OnClickRightArrow()
@@ -102,7 +102,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(rightPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)(Vector2)rightPortal.transform.position;
+        Player.instance.transform.position = (Vector2)rightPortal.transform.position;
         OnClickTotem();
 
     }
@@ -121,7 +121,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(bottomPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)(Vector2)bottomPortal.transform.position;
+        Player.instance.transform.position = (Vector2)bottomPortal.transform.position;
         OnClickTotem();
 
     }
@@ -140,7 +140,7 @@ public class Portal : MonoBehaviour
             return;
         }
         adjustCam(topPortal.transform.parent.parent.GetComponent<Room>());
-        Player.instance.transform.position = (Vector3)(Vector2)topPortal.transform.position;
+        Player.instance.transform.position = (Vector2)topPortal.transform.position;
         OnClickTotem();
     }
     public void adjustCam(Room room)

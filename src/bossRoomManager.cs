@@ -95,7 +95,7 @@ public class bossRoomManager : MonoBehaviour
         mainCam.orthographicSize = 12f;
         bossTag.SetActive(true);
         Time.timeScale = 0;
-        yield return new WaitForSecondsRealtime((float)5);
+        yield return new WaitForSecondsRealtime(5f);
         //카메라 방 중앙으로 이동
         mainCam.transform.position = new Vector3(myRoom.transform.position.x, myRoom.transform.position.y, -300);
         mainCam.orthographicSize = 16f;
