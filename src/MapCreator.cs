@@ -195,8 +195,7 @@ public class MapCreator : MonoBehaviour
     }
     GameObject RandomRoom()
     {
-        GameObject temp = Instantiate(rooms[Random.Range(0, rooms.Length)]);
-        return temp;
+        return Instantiate(rooms[Random.Range(0, rooms.Length)]);
     }
     /// <summary>
     /// Random.Range(0, 101) yields 0..100, so percent 30 succeeds for 30 of 101 values and percent

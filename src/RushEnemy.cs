@@ -69,9 +69,7 @@ public class RushEnemy : Enemy
     /// </summary>
     private float getDist()
     {
-        float dist = 0;
-        dist += Mathf.Sqrt(Mathf.Pow(start.x - transform.position.x, 2) + Mathf.Pow(start.y - transform.position.y, 2));
-        return dist;
+        return Mathf.Sqrt(Mathf.Pow(start.x - transform.position.x, 2) + Mathf.Pow(start.y - transform.position.y, 2));
     }
 
     /// <summary>

@@ -29,8 +29,6 @@ public class Tutorial : MonoBehaviour
 		// Keeps dialogCnt + 1 inside the array; an array of zero or one entries never advances.
 		if (dialogCnt + 1 >= dialog.Length) return;
 		dialogCnt++;
-		int cnt = dialogCnt;
-		int max = dialog.Length;
 		dialog[dialogCnt-1].SetActive(false);
 		dialog[dialogCnt].SetActive(true);
 
