@@ -96,7 +96,7 @@ public class HpManager : MonoBehaviour
     void Start()
     {
         text = GameObject.Find("HpText").GetComponent<Text>();
-        text.text = text.text = Player.instance.curHp + " / " + Player.instance.maxHp;
+        text.text = Player.instance.curHp + " / " + Player.instance.maxHp;
     }
 
     void Update()
@@ -129,7 +129,7 @@ public class HpManager : MonoBehaviour
             Debug.Log("inst");
         }
         img.fillAmount = (float)Player.instance.curHp / Player.instance.maxHp;
-        text.text = text.text = Player.instance.curHp + " / " + Player.instance.maxHp;
+        text.text = Player.instance.curHp + " / " + Player.instance.maxHp;
     }
 
     public void HpPlus(int val)
