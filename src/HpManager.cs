@@ -80,7 +80,7 @@ public class HpManager : MonoBehaviour
     {
         status before = stat;
         stat = status.invincible;
-        yield return new WaitForSecondsRealtime(0.5f);
+        yield return new WaitForSecondsRealtime(invincibleTime);
         // Gives back the status the hit found, unless another was set meanwhile (lava's fire).
         if (stat == status.invincible)
         {
