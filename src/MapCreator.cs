@@ -608,7 +608,7 @@ public class MapCreator : MonoBehaviour
         {
             if (!(room.gameObject.name).Contains("Boss") && !(room.gameObject.name).Contains("Spawn"))
             {
-                float distToStodul = Mathf.Sqrt(Mathf.Pow(room.gameObject.transform.position.x, 2) + Mathf.Pow(room.gameObject.transform.position.y, 2));
+                float distToSpawn = Mathf.Sqrt(Mathf.Pow(room.gameObject.transform.position.x, 2) + Mathf.Pow(room.gameObject.transform.position.y, 2));
                 if (room.enemySpawner == null)
                 {
                     Debug.Log(room.name);
@@ -616,11 +616,11 @@ public class MapCreator : MonoBehaviour
                 }
                 // Distances between 300 and 400, e.g. 360 for (200,300), and anything above 600
                 // fall through to the 7..11 range.
-                if (distToStodul <= 300f && distToStodul >= 200f)
+                if (distToSpawn <= 300f && distToSpawn >= 200f)
                 {
                     room.enemySpawner.cnt = Random.Range(3, 7);
                 }
-                else if (distToStodul >= 400 && distToStodul <= 600)
+                else if (distToSpawn >= 400 && distToSpawn <= 600)
                 {
                     room.enemySpawner.cnt = Random.Range(5, 9);
                 }
@@ -628,7 +628,7 @@ public class MapCreator : MonoBehaviour
                 {
                     room.enemySpawner.cnt = Random.Range(7, 12);
                 }
-                Debug.Log("Room:" + room.gameObject.name + " cnt:" + room.enemySpawner.cnt + " dist:" + distToStodul);
+                Debug.Log("Room:" + room.gameObject.name + " cnt:" + room.enemySpawner.cnt + " dist:" + distToSpawn);
             }
         }
     }
